@@ -1,0 +1,246 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using EvreTix.Common;
+using EvreTix.BLL;
+using EvreTix.Model;
+
+namespace EvreTix.WebSite.User
+{
+    public partial class Payment : System.Web.UI.Page
+    {
+        B_GM_Pay bll = new B_GM_Pay();
+        public string areaName = "";
+
+        M_UserInfo mu = new M_UserInfo();
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            B_User buser = new B_User();
+            buser.CheckIsLogin();
+            mu = buser.GetLogin();
+            if (!Page.IsPostBack)
+            {
+                // 初始化分区
+                B_Game_Area areaBll = new B_Game_Area();
+                M_Game_Area mod = new M_Game_Area();
+                DataTable dt = new DataTable();
+                dt = bll.SelectOrder(" where GMID=" + mu.UserID + " and Status=1 and IsHidden=0 and PayTime >'" + DateTime.Now.Date + "'");//查该会员所在的所有区
+                M_UserInfo info = buser.GetUserByUserID(mu.UserID);
+                int gid = info.GroupID;
+
+                B_PayPlat bpayPlat = new B_PayPlat();
+                payPlat.DataSource = bpayPlat.GetPayPlatByGroup(gid);
+                payPlat.DataBind();
+                payPlat.Items.Add(new ListItem("所有支付方式", "0", true));
+                payPlat.SelectedValue = "0";
+                DataTable areatable = new DataTable();
+                areatable = areaBll.searchAreaByGMID(mu.UserID);
+                if (areatable != null && areatable.Rows.Count > 0)
+                {
+                    Area.DataSource = areatable;
+                    Area.DataBind();
+                    Area.Items.Add(new ListItem("所有分区", "0", true));
+                    Area.SelectedValue = "0";
+                }
+                if (dt != null) { Bind(dt); }
+                if (Request.QueryString["Currentpage"] != null)
+                {
+                    string a = Request.QueryString["Currentpage"];
+                    DropDownList1.SelectedValue = a;
+                }
+            }
+        }
+        protected void search_Click(object sender, EventArgs e)
+        {
+            string strWhere;
+            strWhere = " where GMID=" + mu.UserID + " and Status=1 and IsHidden=0 and PayTime >'" + DateTime.Now.Date + "'";
+            if (Area.SelectedValue != null && Area.SelectedValue != "0")
+            {
+                strWhere = strWhere + " and AreaID=" + Area.SelectedValue;
+            }
+            if (GameNum.Text.Trim() != "")
+            {
+                strWhere = strWhere + " and GameUser='" + GameNum.Text.Trim().Replace("'", "''") + "'";
+            }
+            if (payPlat.SelectedValue != null && payPlat.SelectedValue != "0")
+            {
+                strWhere = strWhere + " and PayPlatID=" + payPlat.SelectedValue;
+            }
+            DataTable dt = new DataTable();
+            dt = bll.SelectOrder(strWhere);
+            if (dt != null) { Bind(dt); }
+        }
+        private void Bind(DataTable dd)
+        {
+            int curpage;
+            int sstPage;
+            if (Request.Form["DropDownList1"] != null)//Dropdonwlist绑定
+            {
+                sstPage = Convert.ToInt32(Request.Form["DropDownList1"]);
+            }
+            else
+            {
+                sstPage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+            }
+            curpage = sstPage;
+            if (curpage <= 0)
+            {
+                curpage = 1;
+            }
+            DataTable dt = dd;
+            PagedDataSource objPds = new PagedDataSource();
+            objPds.DataSource = dt.DefaultView;
+            objPds.AllowPaging = true;
+            objPds.PageSize = 20;
+            objPds.CurrentPageIndex = curpage - 1;
+            gvCard.DataSource = objPds;
+            gvCard.DataBind();
+            Allnum.Text = dt.DefaultView.Count.ToString();
+            int iCount = objPds.PageCount;
+            int jj = curpage - 1;
+            int kk = curpage + 1;
+            int ff = iCount;
+            if (iCount <= curpage)
+            {
+                kk = iCount;
+                Downpage.Enabled = false;
+            }
+            else { Downpage.Enabled = true; }
+            if (jj <= 0)
+            {
+                jj = 0;
+                Nextpage.Enabled = false;
+            }
+            else { Nextpage.Enabled = true; }
+            Toppage.Text = "<a href=?Currentpage=0>首页</a>";
+            Nextpage.Text = "<a href=?Currentpage=" + jj.ToString() + ">上一页</a>";
+            Downpage.Text = "<a href=?Currentpage=" + kk.ToString() + ">下一页</a>";
+            Endpage.Text = "<a href=?Currentpage=" + ff.ToString() + ">尾页</a>";
+            Nowpage.Text = curpage.ToString();
+            PageSize.Text = iCount.ToString();
+            pagess.Text = objPds.PageSize.ToString();
+            if (Page.IsPostBack == false)
+            {
+                for (int i = 1; i <= iCount; i++)
+                {
+                    DropDownList1.Items.Add(i.ToString());
+                }
+            }
+        }
+
+        /// <summary>
+        /// 财付通返回参数
+        /// </summary>
+        public string GetResult(string Status, string IsSend, string IsChange)
+        {
+            string Result = "";
+            if (Status == "0")
+            {
+                if (IsSend == "0")
+                {
+                    if (IsChange == "0")
+                    {
+                        Result = "失败|未发送|未改库";
+                    }
+                }
+
+                else if (IsSend == "1")
+                {
+                    if (IsChange == "0")
+                    {
+                        Result = "失败|已发送|未改库";
+                    }
+                    else if (IsChange == "1")
+                    {
+                        Result = "失败|已发送|已改库";
+                    }
+                    else if (IsChange == "2")
+                    {
+                        Result = "失败|已发送|改库失败";
+                    }
+                }
+
+                else if (IsSend == "2")
+                {
+                    if (IsChange == "0")
+                    {
+                        Result = "失败|发送失败|未改库";
+                    }
+                    else if (IsChange == "1")
+                    {
+                        Result = "失败|发送失败|已改库";
+                    }
+                    else if (IsChange == "2")
+                    {
+                        Result = "失败|发送失败|改库失败";
+                    }
+                }
+            }
+            else if (Status == "1")
+            {
+                if (IsSend == "0")
+                {
+                    if (IsChange == "0")
+                    {
+                        Result = "成功|未发送|未改库";
+                    }
+                }
+                else if (IsSend == "1")
+                {
+                    if (IsChange == "0")
+                    {
+                        Result = "成功|已发送|未改库";
+                    }
+                    else if (IsChange == "1")
+                    {
+                        Result = "成功|已发送|已改库";
+                    }
+                    else if (IsChange == "2")
+                    {
+                        Result = "成功|已发送|改库失败";
+                    }
+                }
+                else if (IsSend == "2")
+                {
+                    if (IsChange == "0")
+                    {
+                        Result = "成功|发送失败|未改库";
+                    }
+                    else if (IsChange == "1")
+                    {
+                        Result = "成功|发送失败|已改库";
+                    }
+                    else if (IsChange == "2")
+                    {
+                        Result = "成功|发送失败|改库失败";
+                    }
+                }
+            }
+            return Result;
+        }
+
+        public string GetCardNum(string cardNum)
+        {
+            string result = "";
+            if (cardNum == " ")
+            {
+                result = "网银支付";
+            }
+            else
+            {
+                result = cardNum.Replace(",", "</br>");
+            }
+            return result;
+        }
+
+        protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Response.Redirect("PaymentToday.aspx?Currentpage=" + DropDownList1.SelectedValue);
+        }
+    }
+}
