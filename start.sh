@@ -47,7 +47,7 @@ echo $! > run/fastcgi.pid
 
 # 首个请求要编译 App_Code，等它完成
 for i in $(seq 1 120); do
-    curl -s -o /dev/null -m 60 "http://127.0.0.1:8080/User/Game/Default.aspx?GMID=1&gID=1" && break
+    curl -sf -o /dev/null -m 60 "http://127.0.0.1:8080/User/Game/Default.aspx?GMID=1&gID=1" && break
     sleep 1
 done
 

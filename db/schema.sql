@@ -114,3 +114,15 @@ insert into Game_Area (gID, GMID, AreaName, ServerIP, CommPort, CommPwd, Exchang
     (1, 1, '电信一区', '127.0.0.1', '9001', 'pwd1', 100, '元宝', '<xml><payOnline>10</payOnline><szx>20</szx><SZX>20</SZX><a>20</a><sdk></sdk><c></c><SNDACARD ></SNDACARD ><ztk></ztk><d></d><ZHENGTU ></ZHENGTU ><jwk></jwk><b></b><JUNNET ></JUNNET ><qqb></qqb><r></r><QQCARD ></QQCARD ><jyk></jyk><q></q><wmk></wmk><u></u><shk></shk><n></n><msk></msk><zfk></zfk><w517>5</w517><rxk></rxk><s></s><ltk></ltk><x></x><UNICOM ></UNICOM ><sxk></sxk><wyk>8</wyk><m>8</m><y></y><YPCARD></YPCARD></xml>', '', 'update account set point=point+{0} where name=''{1}''', 10, 100000),
     (1, 1, '网通二区', '127.0.0.1', '9002', 'pwd2', 50, '金币', '<xml><payOnline></payOnline><szx></szx><SZX></SZX><a></a><sdk></sdk><c></c><SNDACARD ></SNDACARD ><ztk></ztk><d></d><ZHENGTU ></ZHENGTU ><jwk></jwk><b></b><JUNNET ></JUNNET ><qqb></qqb><r></r><QQCARD ></QQCARD ><jyk></jyk><q></q><wmk></wmk><u></u><shk></shk><n></n><msk></msk><zfk></zfk><w517></w517><rxk></rxk><s></s><ltk></ltk><x></x><UNICOM ></UNICOM ><sxk></sxk><wyk></wyk><m></m><y></y><YPCARD></YPCARD></xml>', '', '', 0, 0),
     (1, 2, '电信一区', '127.0.0.1', '9001', 'pwd3', 10, '元宝', '<xml><payOnline></payOnline><szx></szx><SZX></SZX><a></a><sdk></sdk><c></c><SNDACARD ></SNDACARD ><ztk></ztk><d></d><ZHENGTU ></ZHENGTU ><jwk></jwk><b></b><JUNNET ></JUNNET ><qqb></qqb><r></r><QQCARD ></QQCARD ><jyk></jyk><q></q><wmk></wmk><u></u><shk></shk><n></n><msk></msk><zfk></zfk><w517></w517><rxk></rxk><s></s><ltk></ltk><x></x><UNICOM ></UNICOM ><sxk></sxk><wyk></wyk><m></m><y></y><YPCARD></YPCARD></xml>', '', '', 0, 0);
+
+-- 今日订单演示：D001-D005 应列出；D006 隐藏、D007 昨天、D008 属 GM 2、D009 未付，均不列出
+insert into GM_Pay (paymentNum, payPlatID, GameID, AreaID, GMID, GameUser, CardNum, Money, Points, IsSend, IsChange, PayTime, Status, IsHidden) values
+    ('D001', 1, 1, 1, 1, 'player01', 'szx0001', 30, 3600, 1, 1, now(), 1, 0),
+    ('D002', 2, 1, 1, 1, 'player02', 'y001,y002', 40, 4800, 1, 0, now(), 1, 0),
+    ('D003', 3, 1, 2, 1, 'player01', ' ', 5, 250, 0, 0, now(), 1, 0),
+    ('D004', 4, 1, 2, 1, 'player03', 'w5170001', 50, 2500, 2, 0, now(), 1, 0),
+    ('D005', 3, 1, 1, 1, 'player02', ' ', 10, 1100, 1, 2, now(), 1, 0),
+    ('D006', 1, 1, 1, 1, 'player01', 'szx0006', 30, 3600, 1, 1, now(), 1, 1),
+    ('D007', 1, 1, 1, 1, 'player01', 'szx0007', 30, 3600, 1, 1, now() - interval '1 day', 1, 0),
+    ('D008', 5, 1, 3, 2, 'player01', ' ', 10, 100, 1, 1, now(), 1, 0),
+    ('D009', 1, 1, 1, 1, 'player01', 'szx0009', 30, 3600, 0, 0, now(), 0, 0);

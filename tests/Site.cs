@@ -30,6 +30,17 @@ namespace EvreTix.Tests
         }
 
         /// <summary>
+        /// 打开要登录的页面，在登录页登录后回到该页
+        /// </summary>
+        public static Browser LoggedIn(string url, string userName = "gm1", string password = "123456")
+        {
+            var b = new Browser();
+            b.Get(url);
+            b.Post(("UserName", userName), ("UserPwd", password), ("login", "登录"));
+            return b;
+        }
+
+        /// <summary>
         /// 回发当前页的表单：隐藏字段加给出的控件值（同名可多次）
         /// </summary>
         public string Post(params (string Name, string Value)[] fields)

@@ -19,14 +19,22 @@ namespace EvreTix.BLL
         }
 
         /// <summary>
+        /// 用户名与密码（存其 MD5）是否相符
+        /// </summary>
+        public bool CheckLogin(string userName, string password)
+        {
+            string hash = FormsAuthentication.HashPasswordForStoringInConfigFile(password, "MD5");
+            return SqlHelper.ExecuteScalar("select 1 from UserInfo where UserName=@p0 and UserPwd=@p1", userName, hash) != null;
+        }
+
+        /// <summary>
         /// 未登录则转到登录页并结束请求
         /// </summary>
         public void CheckIsLogin()
         {
             if (!HttpContext.Current.Request.IsAuthenticated)
             {
-                FormsAuthentication.RedirectToLoginPage();
-                HttpContext.Current.Response.End();
+                HttpContext.Current.Response.Redirect(FormsAuthentication.LoginUrl + "?ReturnUrl=" + HttpUtility.UrlEncode(HttpContext.Current.Request.RawUrl), true);
             }
         }
 

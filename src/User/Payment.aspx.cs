@@ -240,7 +240,7 @@ namespace EvreTix.WebSite.User
 
         protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Response.Redirect("PaymentToday.aspx?Currentpage=" + DropDownList1.SelectedValue);
+            Response.Redirect("Payment.aspx?Currentpage=" + DropDownList1.SelectedValue);
         }
     }
 }
