@@ -50,7 +50,7 @@ public partial class manage_playgame_updateGM : System.Web.UI.Page
 			rxk.Text = reWardDS.Tables[0].Rows[0]["rxk"].ToString();
 			ltk.Text = reWardDS.Tables[0].Rows[0]["ltk"].ToString();
 			qgsk.Text = reWardDS.Tables[0].Rows[0]["sxk"].ToString();
-			wyk.Text = reWardDS.Tables[0].Rows[0]["w517"].ToString();
+			wyk.Text = reWardDS.Tables[0].Rows[0]["wyk"].ToString();
 			y.Text = reWardDS.Tables[0].Rows[0]["y"].ToString();
 			YPCARD.Text = reWardDS.Tables[0].Rows[0]["YPCARD"].ToString();
 			sqlTxt.Text = m_Game_Area.Sqlstr;
