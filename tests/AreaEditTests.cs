@@ -14,10 +14,10 @@ namespace EvreTix.Tests
             Regex.Match(html, "<input type=\"text\"(?: value=\"([^\"]*)\")? name=\"" + id + "\"").Groups[1].Value;
 
         /// <summary>
-        /// 测试自己的分区：游戏 7，GM 1，兑换 10，赠送全空
+        /// 测试自己的分区：游戏 7，GM 1，兑换 10，赠送全空，有规则
         /// </summary>
-        static int NewArea() => (int)Db.Rows("insert into Game_Area (gID, GMID, AreaName, ServerIP, CommPort, CommPwd, ExchangeScale, coinName, Reward)"
-            + " select 7, 1, '测试区', '127.0.0.1', '9001', 'x', 10, '金币', Reward from Game_Area where ID=2 returning ID")[0][0];
+        static int NewArea() => (int)Db.Rows("insert into Game_Area (gID, GMID, AreaName, ServerIP, CommPort, CommPwd, ExchangeScale, coinName, Reward, Rules)"
+            + " select 7, 1, '测试区', '127.0.0.1', '9001', 'x', 10, '金币', Reward, '规则' from Game_Area where ID=2 returning ID")[0][0];
 
         [Fact]
         public void Open_SendsToLoginAndBack_ShowsTheAreasValues()
@@ -36,6 +36,10 @@ namespace EvreTix.Tests
             Assert.Equal("5", Box(html, "wyqk"));
             Assert.Equal("8", Box(html, "wyk"));
             Assert.Equal("", Box(html, "shengda"));
+
+            // 分区 3 属于 gm2
+            b.Get(Page + "3");
+            Assert.Equal("/User/AreaManage.aspx", b.Url);
         }
 
         [Fact]
@@ -47,9 +51,9 @@ namespace EvreTix.Tests
                 ("wyqk", "6"), ("wyk", "12"), ("ltk", "3"), ("updateBT", "修改"));
             Assert.Contains("<script>alert('修改成功！');location.href='AreaList.aspx?gID=7';</script>", html);
 
-            var row = Db.Rows("select AreaName, CommPort, ExchangeScale, Condition, PointMax, gID, Reward from Game_Area where ID=@p0", id)[0];
-            Assert.Equal(new object[] { "新区", "9002", 200, 5, 50000, 7 }, row[..6]);
-            string reward = (string)row[6];
+            var row = Db.Rows("select AreaName, CommPort, ExchangeScale, Condition, PointMax, gID, Rules, Reward from Game_Area where ID=@p0", id)[0];
+            Assert.Equal(new object[] { "新区", "9002", 200, 5, 50000, 7, "规则" }, row[..7]);
+            string reward = (string)row[7];
             Assert.StartsWith("<xml><payOnline></payOnline><szx></szx>", reward);
             Assert.Contains("<w517>6</w517>", reward);
             Assert.Contains("<ltk>3</ltk><x>3</x><UNICOM >3</UNICOM >", reward);

@@ -92,11 +92,12 @@ namespace EvreTix.Tests
         [Fact]
         public void Submit_Card_StoresPaymentAndOrder_AndPostsToGateway()
         {
-            string account = NewAccount();
+            string account = NewAccount() + "\"1";
             var b = Next("1", "1", account);
             string html = b.Post(("otherCardfaceno", "szx30"), ("otherCardno", "c001"), ("otherCardPwd", "p001"), ("BtnSubmit", "提交订单"));
             Assert.Contains("<form method=\"POST\" action=\"PayOnline.aspx\" name=\"form2\">", html);
             Assert.Contains("<input type=\"hidden\" name=\"faceno\" value=\"szx30\">", html);
+            Assert.Contains("<input type=\"hidden\" name=\"GameNum\" value=\"" + account.Replace("\"", "&quot;") + "\">", html);
             Assert.Contains("<input type=\"hidden\" name=\"FrommPoints\" value=\"3000\">", html);
             Assert.Contains("<script>document.form2.submit();</script>", html);
             // 30 元，手续费 3.5%，分区 1 兑换 100、神州行卡赠送 20%

@@ -8,9 +8,11 @@ public partial class User_Login : System.Web.UI.Page
     {
         if (new B_User().CheckLogin(UserName.Text.Trim(), UserPwd.Text))
         {
-            // 回到转来的页面，否则到默认页（Mono 的 RedirectFromLoginPage 不取 defaultUrl）
+            // 回到本站转来的页面，否则到默认页（Mono 的 RedirectFromLoginPage 不取 defaultUrl）
             FormsAuthentication.SetAuthCookie(UserName.Text.Trim(), false);
-            Response.Redirect(Request.QueryString["ReturnUrl"] ?? FormsAuthentication.DefaultUrl);
+            string returnUrl = Request.QueryString["ReturnUrl"];
+            bool local = returnUrl != null && returnUrl.StartsWith("/") && !returnUrl.StartsWith("//") && !returnUrl.StartsWith("/\\");
+            Response.Redirect(local ? returnUrl : FormsAuthentication.DefaultUrl);
         }
         else
         {

@@ -47,7 +47,14 @@ namespace EvreTix.WebSite.User
                     Area.Items.Add(new ListItem("所有分区", "0", true));
                     Area.SelectedValue = "0";
                 }
-                if (dt != null) { Bind(dt); }
+                if (Request.QueryString["GameNum"] != null)//翻页带来的查询条件
+                {
+                    Area.SelectedValue = Request.QueryString["Area"];
+                    payPlat.SelectedValue = Request.QueryString["payPlat"];
+                    GameNum.Text = Request.QueryString["GameNum"];
+                    search_Click(sender, e);
+                }
+                else if (dt != null) { Bind(dt); }
                 if (Request.QueryString["Currentpage"] != null)
                 {
                     string a = Request.QueryString["Currentpage"];
@@ -59,7 +66,7 @@ namespace EvreTix.WebSite.User
         {
             string strWhere;
             strWhere = " where GMID=" + mu.UserID + " and Status=1 and IsHidden=0 and PayTime >'" + DateTime.Now.Date + "'";
-            if (Area.SelectedValue != null && Area.SelectedValue != "0")
+            if (Area.SelectedValue != "" && Area.SelectedValue != "0")
             {
                 strWhere = strWhere + " and AreaID=" + Area.SelectedValue;
             }
@@ -97,6 +104,10 @@ namespace EvreTix.WebSite.User
             objPds.DataSource = dt.DefaultView;
             objPds.AllowPaging = true;
             objPds.PageSize = 20;
+            if (curpage > objPds.PageCount && objPds.PageCount > 0)//查询结果不到所选的页
+            {
+                curpage = objPds.PageCount;
+            }
             objPds.CurrentPageIndex = curpage - 1;
             gvCard.DataSource = objPds;
             gvCard.DataBind();
@@ -113,23 +124,26 @@ namespace EvreTix.WebSite.User
             else { Downpage.Enabled = true; }
             if (jj <= 0)
             {
-                jj = 0;
+                jj = 1;
                 Nextpage.Enabled = false;
             }
             else { Nextpage.Enabled = true; }
-            Toppage.Text = "<a href=?Currentpage=0>首页</a>";
-            Nextpage.Text = "<a href=?Currentpage=" + jj.ToString() + ">上一页</a>";
-            Downpage.Text = "<a href=?Currentpage=" + kk.ToString() + ">下一页</a>";
-            Endpage.Text = "<a href=?Currentpage=" + ff.ToString() + ">尾页</a>";
+            string query = "&Area=" + Area.SelectedValue + "&payPlat=" + payPlat.SelectedValue + "&GameNum=" + HttpUtility.UrlEncode(GameNum.Text.Trim());//带上查询条件
+            Toppage.Text = "<a href=?Currentpage=1" + query + ">首页</a>";
+            Nextpage.Text = "<a href=?Currentpage=" + jj.ToString() + query + ">上一页</a>";
+            Downpage.Text = "<a href=?Currentpage=" + kk.ToString() + query + ">下一页</a>";
+            Endpage.Text = "<a href=?Currentpage=" + ff.ToString() + query + ">尾页</a>";
             Nowpage.Text = curpage.ToString();
             PageSize.Text = iCount.ToString();
             pagess.Text = objPds.PageSize.ToString();
-            if (Page.IsPostBack == false)
+            if (DropDownList1.Items.Count != iCount)//查询后页数会变
             {
+                DropDownList1.Items.Clear();
                 for (int i = 1; i <= iCount; i++)
                 {
                     DropDownList1.Items.Add(i.ToString());
                 }
+                DropDownList1.SelectedValue = curpage.ToString();
             }
         }
 
@@ -233,14 +247,14 @@ namespace EvreTix.WebSite.User
             }
             else
             {
-                result = cardNum.Replace(",", "</br>");
+                result = HttpUtility.HtmlEncode(cardNum).Replace(",", "</br>");
             }
             return result;
         }
 
         protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Response.Redirect("Payment.aspx?Currentpage=" + DropDownList1.SelectedValue);
+            search_Click(sender, e);//按所选页与查询条件重新绑定
         }
     }
 }

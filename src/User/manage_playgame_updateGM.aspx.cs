@@ -19,6 +19,10 @@ public partial class manage_playgame_updateGM : System.Web.UI.Page
 		user.CheckIsLogin();
 		M_UserInfo mu = user.GetLogin();
 		userID = mu.UserID;
+		if (b_Game_Area.searchGArea(Convert.ToInt32(Request.QueryString["ID"])).GMID != userID)//只能修改自己的分区
+		{
+			Response.Redirect("AreaManage.aspx");
+		}
 		if (!IsPostBack)
 		{
 			ID = Convert.ToInt32(Request.QueryString["ID"]);
@@ -203,5 +207,9 @@ public partial class manage_playgame_updateGM : System.Web.UI.Page
 	M_Game_Area m_Game_Area = new M_Game_Area();
 	private int userID;
 	B_User user = new B_User();
-	string rule = "";
+	string rule//分区规则本页不显示，随页面保存以便回发时写回
+	{
+		get { return (string)ViewState["rule"]; }
+		set { ViewState["rule"] = value; }
+	}
 }

@@ -169,12 +169,12 @@ public partial class User_Game_Default : System.Web.UI.Page
             bgp.GetInsert(mgp);
 
             realform.Append("<input type=\"hidden\" name=\"aID\" value=\"" + GameArea.SelectedValue + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"gID\" value=\"" + Request.QueryString["gID"] + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"GameNum\" value=\"" + GameNum.Text + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"gID\" value=\"" + HttpUtility.HtmlEncode(Request.QueryString["gID"]) + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"GameNum\" value=\"" + HttpUtility.HtmlEncode(GameNum.Text) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payPlatID\" value=\"" + payPlat.SelectedValue + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"faceno\" value=\"" + otherCardfaceno.SelectedValue + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"cardnum\" value=\"" + otherCardno.Text + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"CardPwd\" value=\"" + otherCardPwd.Text + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"cardnum\" value=\"" + HttpUtility.HtmlEncode(otherCardno.Text) + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"CardPwd\" value=\"" + HttpUtility.HtmlEncode(otherCardPwd.Text) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payid\" value=\"" + payid + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=\"" + zongti1.ToString() + "\">\n");
         }
@@ -238,8 +238,8 @@ public partial class User_Game_Default : System.Web.UI.Page
             bgp.GetInsert(mgp);
 
             realform.Append("<input type=\"hidden\" name=\"aID\" value=\"" + GameArea.SelectedValue + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"gID\" value=\"" + Request.QueryString["gID"] + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"GameNum\" value=\"" + GameNum.Text + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"gID\" value=\"" + HttpUtility.HtmlEncode(Request.QueryString["gID"]) + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"GameNum\" value=\"" + HttpUtility.HtmlEncode(GameNum.Text) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payPlatID\" value=\"" + payPlat.SelectedValue + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"faceno\" value=\"" + notCardfaceno.SelectedValue + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payid\" value=\"" + payid + "\">\n");
@@ -325,12 +325,12 @@ public partial class User_Game_Default : System.Web.UI.Page
             bgp.GetInsert(mgp);
 
             realform.Append("<input type=\"hidden\" name=\"aID\" value=\"" + GameArea.SelectedValue + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"gID\" value=\"" + Request.QueryString["gID"] + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"GameNum\" value=\"" + GameNum.Text + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"gID\" value=\"" + HttpUtility.HtmlEncode(Request.QueryString["gID"]) + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"GameNum\" value=\"" + HttpUtility.HtmlEncode(GameNum.Text) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payPlatID\" value=\"" + payPlat.SelectedValue + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"cardAmt\" value=\"" + Str_CardNo + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"cardno\" value=\"" + Str_CardPwd + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"cardpwd\" value=\"" + Str_CardAmt + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"cardno\" value=\"" + HttpUtility.HtmlEncode(Str_CardPwd) + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"cardpwd\" value=\"" + HttpUtility.HtmlEncode(Str_CardAmt) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"FrpId\" value=\"" + m_PayPlat.payType.Trim() + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payid\" value=\"" + payid + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=" + zongti2.ToString() + ">\n");
