@@ -37,7 +37,7 @@ namespace EvreTix.Tests
             Assert.Equal("8", Box(html, "wyk"));
             Assert.Equal("", Box(html, "shengda"));
 
-            // 分区 3 属于 gm2
+            // 别的 GM 的分区（3 属于 gm2）转到分区管理
             b.Get(Page + "3");
             Assert.Equal("/User/AreaManage.aspx", b.Url);
         }
