@@ -19,7 +19,7 @@ public partial class manage_playgame_updateGM : System.Web.UI.Page
 		user.CheckIsLogin();
 		M_UserInfo mu = user.GetLogin();
 		userID = mu.UserID;
-		if (b_Game_Area.searchGArea(Convert.ToInt32(Request.QueryString["ID"])).GMID != userID)//只能修改自己的分区
+		if (b_Game_Area.getGMIDByAreaID(Convert.ToInt32(Request.QueryString["ID"])) != userID)//只能修改自己的分区
 		{
 			Response.Redirect("AreaManage.aspx");
 		}
