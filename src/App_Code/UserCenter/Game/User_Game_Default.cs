@@ -248,13 +248,13 @@ public partial class User_Game_Default : System.Web.UI.Page
         else if (yeeCard.Visible)
         {
             realform = new StringBuilder();
-            string Str_CardNo = Request.Form["cardAmt"];
-            string Str_CardPwd = Request.Form["cardno"];
-            string Str_CardAmt = Request.Form["cardpwd"];
+            string Str_CardAmt = Request.Form["cardAmt"];
+            string Str_CardNo = Request.Form["cardno"];
+            string Str_CardPwd = Request.Form["cardpwd"];
             int finalmoney = 0;
             if (Convert.ToInt32(cardNum.SelectedValue) > 1)
             {
-                string[] moneytemp = Str_CardNo.Split(','); ;
+                string[] moneytemp = Str_CardAmt.Split(','); ;
                 for (int i = 0; i < moneytemp.Length; i++)
                 {
                     finalmoney = finalmoney + Convert.ToInt32(moneytemp[i]);
@@ -262,7 +262,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             }
             else
             {
-                finalmoney = Convert.ToInt32(Str_CardNo);
+                finalmoney = Convert.ToInt32(Str_CardAmt);
             }
             decimal finalmoney_1 = DataConverter.CDecimal(finalmoney);
             string finalmoney_2 = "";
@@ -294,7 +294,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             mgp.GameUser = GameNum.Text;
             mgp.GMID = bga.getGMIDByAreaID(Convert.ToInt32(GameArea.SelectedValue));
             mgp.PayTime = System.DateTime.Now;
-            mgp.CardNum = Str_CardPwd;
+            mgp.CardNum = Str_CardNo;
             mgp.Ismobile = 0;
             mgp.Mobile = "";
             mgp.Post_x = "";
@@ -328,9 +328,9 @@ public partial class User_Game_Default : System.Web.UI.Page
             realform.Append("<input type=\"hidden\" name=\"gID\" value=\"" + HttpUtility.HtmlEncode(Request.QueryString["gID"]) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"GameNum\" value=\"" + HttpUtility.HtmlEncode(GameNum.Text) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payPlatID\" value=\"" + payPlat.SelectedValue + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"cardAmt\" value=\"" + Str_CardNo + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"cardno\" value=\"" + HttpUtility.HtmlEncode(Str_CardPwd) + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"cardpwd\" value=\"" + HttpUtility.HtmlEncode(Str_CardAmt) + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"cardAmt\" value=\"" + Str_CardAmt + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"cardno\" value=\"" + HttpUtility.HtmlEncode(Str_CardNo) + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"cardpwd\" value=\"" + HttpUtility.HtmlEncode(Str_CardPwd) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"FrpId\" value=\"" + m_PayPlat.payType.Trim() + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payid\" value=\"" + payid + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=" + zongti2.ToString() + ">\n");
