@@ -42,8 +42,8 @@ public partial class User_Game_Default : System.Web.UI.Page
             //选择完游戏以后根据User的GMID与游戏ID查出其该游戏分区列表
             if (Request.QueryString["gID"] != null)
             {
-                B_Game_Area Badmin = new B_Game_Area();
-                DataTable dt = Badmin.searchAreaByUser(GMID, Convert.ToInt32(Request.QueryString["gID"]));
+                B_Game_Area bga = new B_Game_Area();
+                DataTable dt = bga.searchAreaByUser(GMID, Convert.ToInt32(Request.QueryString["gID"]));
                 GameArea.DataSource = dt;
                 GameArea.DataBind();
                 GameArea.Items.Add(new ListItem("请选择游戏所属分区", "0"));
@@ -51,9 +51,9 @@ public partial class User_Game_Default : System.Web.UI.Page
                 if (Request.QueryString["aID"] != null)
                 {
                     GameArea.SelectedValue = Request.QueryString["aID"];
-                    M_Game_Area mgm = Badmin.searchGArea(Convert.ToInt32(Request.QueryString["aID"]));
+                    M_Game_Area mgm = bga.searchGArea(Convert.ToInt32(Request.QueryString["aID"]));
 
-                    alterinfo = "<br />您当前充值服务器为：<asp:Label ID=\"Area\" runat=\"server\">" + mgm.AreaName + "</asp:Label>&nbsp;&nbsp; 游戏币兑换比例为：<font color=\"blue\">一元人民币 = <asp:Label ID=\"exchangescale\" runat=\"server\">" + Badmin.searchGArea(Convert.ToInt32(GameArea.SelectedValue)).ExchangeScale + " </asp:Label>" + mgm.coinName + "</font>";
+                    alterinfo = "<br />您当前充值服务器为：<asp:Label ID=\"Area\" runat=\"server\">" + mgm.AreaName + "</asp:Label>&nbsp;&nbsp; 游戏币兑换比例为：<font color=\"blue\">一元人民币 = <asp:Label ID=\"exchangescale\" runat=\"server\">" + bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue)).ExchangeScale + " </asp:Label>" + mgm.coinName + "</font>";
                     Response.Write("<script>alert('您现在充值区【" + mgm.AreaName+ "】请保存好充值的订单凭据');</script>");
                 }
             }
@@ -145,24 +145,24 @@ public partial class User_Game_Default : System.Web.UI.Page
             mgp.Post_x = "";
             M_Game_Area magm = new M_Game_Area();
             magm = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue));
-            int changetemp = magm.ExchangeScale;
+            int exchangeScale = magm.ExchangeScale;
             string rewardtemp = magm.Reward;
-            string mo5 = m_PayPlat.payType;
-            if (mo5 == "517")
+            string payType = m_PayPlat.payType;
+            if (payType == "517")
             {
-                mo5 = "w517";
+                payType = "w517";
             }
-            XmlDocument xmldoc5 = new XmlDocument();
-            xmldoc5.LoadXml(rewardtemp);
-            string reward5 = xmldoc5.SelectSingleNode("//xml/" + mo5).InnerText;
-            int zongti1 = Convert.ToInt32(Convert.ToDouble(finalmoney) * changetemp);
-            if (reward5.Trim() != "" && reward5 != null)
+            XmlDocument xmldoc = new XmlDocument();
+            xmldoc.LoadXml(rewardtemp);
+            string reward = xmldoc.SelectSingleNode("//xml/" + payType).InnerText;
+            int fromPoints = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale);
+            if (reward.Trim() != "" && reward != null)
             {
-                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney) * changetemp * (1 + Convert.ToDouble(reward5) / 100));
+                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale * (1 + Convert.ToDouble(reward) / 100));
             }
             else
             {
-                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney) * changetemp);
+                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale);
             }
             mgp.GamePort = Convert.ToInt32(magm.CommPort);
             mgp.GameIP = magm.ServerIP;
@@ -176,7 +176,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             realform.Append("<input type=\"hidden\" name=\"cardnum\" value=\"" + HttpUtility.HtmlEncode(otherCardno.Text) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"CardPwd\" value=\"" + HttpUtility.HtmlEncode(otherCardPwd.Text) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payid\" value=\"" + payid + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=\"" + zongti1.ToString() + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=\"" + fromPoints.ToString() + "\">\n");
         }
         else if (notCard.Visible)
         {
@@ -218,20 +218,20 @@ public partial class User_Game_Default : System.Web.UI.Page
             mgp.Post_x = "";
             M_Game_Area magm = new M_Game_Area();
             magm = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue));
-            int changetemp = magm.ExchangeScale;
+            int exchangeScale = magm.ExchangeScale;
             string rewardtemp = magm.Reward;
-            string mo5 = m_PayPlat.payType;
-            XmlDocument xmldoc5 = new XmlDocument();
-            xmldoc5.LoadXml(rewardtemp);
-            string reward5 = xmldoc5.SelectSingleNode("//xml/" + mo5).InnerText;
-            int zongti1 = Convert.ToInt32(Convert.ToDouble(finalmoney) * changetemp);
-            if (reward5.Trim() != "" && reward5 != null)
+            string payType = m_PayPlat.payType;
+            XmlDocument xmldoc = new XmlDocument();
+            xmldoc.LoadXml(rewardtemp);
+            string reward = xmldoc.SelectSingleNode("//xml/" + payType).InnerText;
+            int fromPoints = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale);
+            if (reward.Trim() != "" && reward != null)
             {
-                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney) * changetemp * (1 + Convert.ToDouble(reward5) / 100));
+                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale * (1 + Convert.ToDouble(reward) / 100));
             }
             else
             {
-                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney) * changetemp);
+                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale);
             }
             mgp.GamePort = Convert.ToInt32(magm.CommPort);
             mgp.GameIP = magm.ServerIP;
@@ -243,7 +243,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             realform.Append("<input type=\"hidden\" name=\"payPlatID\" value=\"" + payPlat.SelectedValue + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"faceno\" value=\"" + notCardfaceno.SelectedValue + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payid\" value=\"" + payid + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=\"" + zongti1.ToString() + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=\"" + fromPoints.ToString() + "\">\n");
         }
         else if (yeeCard.Visible)
         {
@@ -300,25 +300,25 @@ public partial class User_Game_Default : System.Web.UI.Page
             mgp.Post_x = "";
             M_Game_Area magm = new M_Game_Area();
             magm = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue));
-            int changetemp = magm.ExchangeScale;
+            int exchangeScale = magm.ExchangeScale;
             string rewardtemp = magm.Reward;
-            string mo5 = m_PayPlat.payType;
-            if (mo5 == "517")
+            string payType = m_PayPlat.payType;
+            if (payType == "517")
             {
-                mo5 = "w517";
+                payType = "w517";
             }
-            XmlDocument xmldoc5 = new XmlDocument();
-            xmldoc5.LoadXml(rewardtemp);
-            string reward5 = xmldoc5.SelectSingleNode("//xml/" + mo5).InnerText;
-            int zongti2 = Convert.ToInt32(Convert.ToDouble(finalmoney_1) * changetemp);
-            if (reward5.Trim() != "" && reward5 != null)
+            XmlDocument xmldoc = new XmlDocument();
+            xmldoc.LoadXml(rewardtemp);
+            string reward = xmldoc.SelectSingleNode("//xml/" + payType).InnerText;
+            int fromPoints = Convert.ToInt32(Convert.ToDouble(finalmoney_1) * exchangeScale);
+            if (reward.Trim() != "" && reward != null)
             {
-                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney_1) * changetemp * (1 + Convert.ToDouble(reward5) / 100));
+                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney_1) * exchangeScale * (1 + Convert.ToDouble(reward) / 100));
 
             }
             else
             {
-                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney_1) * changetemp);
+                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney_1) * exchangeScale);
             }
             mgp.GamePort = Convert.ToInt32(magm.CommPort);
             mgp.GameIP = magm.ServerIP;
@@ -333,7 +333,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             realform.Append("<input type=\"hidden\" name=\"cardpwd\" value=\"" + HttpUtility.HtmlEncode(Str_CardPwd) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"FrpId\" value=\"" + m_PayPlat.payType.Trim() + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payid\" value=\"" + payid + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=" + zongti2.ToString() + ">\n");
+            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=" + fromPoints.ToString() + ">\n");
         }
 
         string res1 = "<form method=\"POST\" action=\"PayOnline.aspx\" name=\"form2\">";
@@ -350,10 +350,10 @@ public partial class User_Game_Default : System.Web.UI.Page
     protected void GameArea_SelectedIndexChanged(object sender, EventArgs e)
     {
         alterinfo = "";
-        B_Game_Area Badmin = new B_Game_Area();
+        B_Game_Area bga = new B_Game_Area();
         if (GameArea.SelectedValue != "0")
         {
-            alterinfo = "<br />您当前充值服务器为：<asp:Label ID=\"Area\" runat=\"server\">" + Badmin.searchGArea(Convert.ToInt32(GameArea.SelectedValue)).AreaName + "</asp:Label>&nbsp;&nbsp; 元宝兑换比例为：<font color=\"blue\">一元人民币 = <asp:Label ID=\"exchangescale\" runat=\"server\">" + Badmin.searchGArea(Convert.ToInt32(GameArea.SelectedValue)).ExchangeScale + " </asp:Label>元宝</font>";
+            alterinfo = "<br />您当前充值服务器为：<asp:Label ID=\"Area\" runat=\"server\">" + bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue)).AreaName + "</asp:Label>&nbsp;&nbsp; 元宝兑换比例为：<font color=\"blue\">一元人民币 = <asp:Label ID=\"exchangescale\" runat=\"server\">" + bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue)).ExchangeScale + " </asp:Label>元宝</font>";
         }
     }
 
