@@ -107,10 +107,8 @@ public partial class User_Game_Default : System.Web.UI.Page
 
         if (otherCard.Visible)
         {
-            realform = new StringBuilder();
             decimal finalmoney = DataConverter.CDecimal(bgc.GetSelect(otherCardfaceno.SelectedValue).money);
-            string finalmoney_two = "";
-            finalmoney_two = (Decimal.Round(finalmoney - (finalmoney * DataConverter.CDecimal(m_PayPlat.Rate) / 100),2 )).ToString();
+            decimal moneyTrue = Decimal.Round(finalmoney - (finalmoney * DataConverter.CDecimal(m_PayPlat.Rate) / 100),2);
 
             B_Game_Area bga = new B_Game_Area();
 
@@ -119,7 +117,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             pp.PayPlatID = Convert.ToInt32(payPlat.SelectedValue);
             pp.PaymentNum = p2_Order;
             pp.MoneyPay = finalmoney;//没已经减手续费
-            pp.MoneyTrue = DataConverter.CDecimal(finalmoney_two);//减了手续费用
+            pp.MoneyTrue = moneyTrue;//减了手续费用
             pp.PayTime = System.DateTime.Now;
             pp.SuccessTime = System.DateTime.Now;
             pp.Status = 0;
@@ -143,17 +141,15 @@ public partial class User_Game_Default : System.Web.UI.Page
             mgp.Ismobile = 0;
             mgp.Mobile = "";
             mgp.Post_x = "";
-            M_Game_Area magm = new M_Game_Area();
-            magm = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue));
+            M_Game_Area magm = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue));
             int exchangeScale = magm.ExchangeScale;
-            string rewardtemp = magm.Reward;
             string payType = m_PayPlat.payType;
             if (payType == "517")
             {
                 payType = "w517";
             }
             XmlDocument xmldoc = new XmlDocument();
-            xmldoc.LoadXml(rewardtemp);
+            xmldoc.LoadXml(magm.Reward);
             string reward = xmldoc.SelectSingleNode("//xml/" + payType).InnerText;
             int fromPoints = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale);
             if (reward.Trim() != "" && reward != null)
@@ -176,14 +172,12 @@ public partial class User_Game_Default : System.Web.UI.Page
             realform.Append("<input type=\"hidden\" name=\"cardnum\" value=\"" + HttpUtility.HtmlEncode(otherCardno.Text) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"CardPwd\" value=\"" + HttpUtility.HtmlEncode(otherCardPwd.Text) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payid\" value=\"" + payid + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=\"" + fromPoints.ToString() + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=\"" + fromPoints + "\">\n");
         }
         else if (notCard.Visible)
         {
-            realform = new StringBuilder();
             decimal finalmoney = DataConverter.CDecimal(notCardfaceno.SelectedValue);
-            string finalmoney_two = "";
-            finalmoney_two = (Decimal.Round(finalmoney - (finalmoney * DataConverter.CDecimal(m_PayPlat.Rate) / 100),2)).ToString();
+            decimal moneyTrue = Decimal.Round(finalmoney - (finalmoney * DataConverter.CDecimal(m_PayPlat.Rate) / 100),2);
 
             B_Game_Area bga = new B_Game_Area();
 
@@ -192,7 +186,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             pp.PayPlatID = Convert.ToInt32(payPlat.SelectedValue);
             pp.PaymentNum = p2_Order;
             pp.MoneyPay = finalmoney;//没已经减手续费
-            pp.MoneyTrue = DataConverter.CDecimal(finalmoney_two);//减了手续费用
+            pp.MoneyTrue = moneyTrue;//减了手续费用
             pp.PayTime = System.DateTime.Now;
             pp.SuccessTime = System.DateTime.Now;
             pp.Status = 0;
@@ -204,7 +198,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             B_GM_Pay bgp = new B_GM_Pay();
             mgp.paymentNum = p2_Order;
             mgp.payPlatID = Convert.ToInt32(payPlat.SelectedValue);
-            mgp.GameID = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue)).gID;;//游戏id
+            mgp.GameID = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue)).gID;//游戏id
             mgp.AreaID = Convert.ToInt32(GameArea.SelectedValue);
             mgp.Money = Convert.ToDouble(finalmoney);
             mgp.IsSend = 0;
@@ -216,13 +210,11 @@ public partial class User_Game_Default : System.Web.UI.Page
             mgp.Ismobile = 0;
             mgp.Mobile = "";
             mgp.Post_x = "";
-            M_Game_Area magm = new M_Game_Area();
-            magm = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue));
+            M_Game_Area magm = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue));
             int exchangeScale = magm.ExchangeScale;
-            string rewardtemp = magm.Reward;
             string payType = m_PayPlat.payType;
             XmlDocument xmldoc = new XmlDocument();
-            xmldoc.LoadXml(rewardtemp);
+            xmldoc.LoadXml(magm.Reward);
             string reward = xmldoc.SelectSingleNode("//xml/" + payType).InnerText;
             int fromPoints = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale);
             if (reward.Trim() != "" && reward != null)
@@ -243,18 +235,17 @@ public partial class User_Game_Default : System.Web.UI.Page
             realform.Append("<input type=\"hidden\" name=\"payPlatID\" value=\"" + payPlat.SelectedValue + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"faceno\" value=\"" + notCardfaceno.SelectedValue + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payid\" value=\"" + payid + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=\"" + fromPoints.ToString() + "\">\n");
+            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=\"" + fromPoints + "\">\n");
         }
         else if (yeeCard.Visible)
         {
-            realform = new StringBuilder();
             string Str_CardAmt = Request.Form["cardAmt"];
             string Str_CardNo = Request.Form["cardno"];
             string Str_CardPwd = Request.Form["cardpwd"];
-            int finalmoney = 0;
+            decimal finalmoney = 0;
             if (Convert.ToInt32(cardNum.SelectedValue) > 1)
             {
-                string[] moneytemp = Str_CardAmt.Split(','); ;
+                string[] moneytemp = Str_CardAmt.Split(',');
                 for (int i = 0; i < moneytemp.Length; i++)
                 {
                     finalmoney = finalmoney + Convert.ToInt32(moneytemp[i]);
@@ -264,9 +255,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             {
                 finalmoney = Convert.ToInt32(Str_CardAmt);
             }
-            decimal finalmoney_1 = DataConverter.CDecimal(finalmoney);
-            string finalmoney_2 = "";
-            finalmoney_2 = (Decimal.Round(finalmoney_1 - (finalmoney_1 * DataConverter.CDecimal(m_PayPlat.Rate) / 100),2)).ToString();
+            decimal moneyTrue = Decimal.Round(finalmoney - (finalmoney * DataConverter.CDecimal(m_PayPlat.Rate) / 100),2);
 
             B_Game_Area bga = new B_Game_Area();
 
@@ -274,8 +263,8 @@ public partial class User_Game_Default : System.Web.UI.Page
             pp.UserID = bga.getGMIDByAreaID(Convert.ToInt32(GameArea.SelectedValue));
             pp.PayPlatID = Convert.ToInt32(payPlat.SelectedValue);
             pp.PaymentNum = p2_Order;
-            pp.MoneyPay = finalmoney_1;//没已经减手续费
-            pp.MoneyTrue = DataConverter.CDecimal(finalmoney_2);//减了手续费用
+            pp.MoneyPay = finalmoney;//没已经减手续费
+            pp.MoneyTrue = moneyTrue;//减了手续费用
             pp.PayTime = System.DateTime.Now;
             pp.SuccessTime = System.DateTime.Now;
             pp.Status = 0;
@@ -288,7 +277,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             mgp.payPlatID = Convert.ToInt32(payPlat.SelectedValue);
             mgp.GameID = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue)).gID;//游戏id
             mgp.AreaID = Convert.ToInt32(GameArea.SelectedValue);
-            mgp.Money = Convert.ToDouble(finalmoney_1);
+            mgp.Money = Convert.ToDouble(finalmoney);
             mgp.IsSend = 0;
             mgp.IsChange = 0;
             mgp.GameUser = GameNum.Text;
@@ -298,27 +287,25 @@ public partial class User_Game_Default : System.Web.UI.Page
             mgp.Ismobile = 0;
             mgp.Mobile = "";
             mgp.Post_x = "";
-            M_Game_Area magm = new M_Game_Area();
-            magm = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue));
+            M_Game_Area magm = bga.searchGArea(Convert.ToInt32(GameArea.SelectedValue));
             int exchangeScale = magm.ExchangeScale;
-            string rewardtemp = magm.Reward;
             string payType = m_PayPlat.payType;
             if (payType == "517")
             {
                 payType = "w517";
             }
             XmlDocument xmldoc = new XmlDocument();
-            xmldoc.LoadXml(rewardtemp);
+            xmldoc.LoadXml(magm.Reward);
             string reward = xmldoc.SelectSingleNode("//xml/" + payType).InnerText;
-            int fromPoints = Convert.ToInt32(Convert.ToDouble(finalmoney_1) * exchangeScale);
+            int fromPoints = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale);
             if (reward.Trim() != "" && reward != null)
             {
-                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney_1) * exchangeScale * (1 + Convert.ToDouble(reward) / 100));
+                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale * (1 + Convert.ToDouble(reward) / 100));
 
             }
             else
             {
-                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney_1) * exchangeScale);
+                mgp.Points = Convert.ToInt32(Convert.ToDouble(finalmoney) * exchangeScale);
             }
             mgp.GamePort = Convert.ToInt32(magm.CommPort);
             mgp.GameIP = magm.ServerIP;
@@ -333,7 +320,7 @@ public partial class User_Game_Default : System.Web.UI.Page
             realform.Append("<input type=\"hidden\" name=\"cardpwd\" value=\"" + HttpUtility.HtmlEncode(Str_CardPwd) + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"FrpId\" value=\"" + m_PayPlat.payType.Trim() + "\">\n");
             realform.Append("<input type=\"hidden\" name=\"payid\" value=\"" + payid + "\">\n");
-            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=" + fromPoints.ToString() + ">\n");
+            realform.Append("<input type=\"hidden\" name=\"FrommPoints\" value=" + fromPoints + ">\n");
         }
 
         string res1 = "<form method=\"POST\" action=\"PayOnline.aspx\" name=\"form2\">";
