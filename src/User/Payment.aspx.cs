@@ -27,9 +27,7 @@ namespace EvreTix.WebSite.User
             {
                 // 初始化分区
                 B_Game_Area areaBll = new B_Game_Area();
-                M_Game_Area mod = new M_Game_Area();
-                DataTable dt = new DataTable();
-                dt = bll.SelectOrder(" where GMID=" + mu.UserID + " and Status=1 and IsHidden=0 and PayTime >'" + DateTime.Now.Date + "'");//查该会员所在的所有区
+                DataTable dt = bll.SelectOrder(" where GMID=" + mu.UserID + " and Status=1 and IsHidden=0 and PayTime >'" + DateTime.Now.Date + "'");//查该会员所在的所有区
                 M_UserInfo info = buser.GetUserByUserID(mu.UserID);
                 int gid = info.GroupID;
 
@@ -38,8 +36,7 @@ namespace EvreTix.WebSite.User
                 payPlat.DataBind();
                 payPlat.Items.Add(new ListItem("所有支付方式", "0", true));
                 payPlat.SelectedValue = "0";
-                DataTable areatable = new DataTable();
-                areatable = areaBll.searchAreaByGMID(mu.UserID);
+                DataTable areatable = areaBll.searchAreaByGMID(mu.UserID);
                 if (areatable != null && areatable.Rows.Count > 0)
                 {
                     Area.DataSource = areatable;
@@ -57,15 +54,13 @@ namespace EvreTix.WebSite.User
                 else if (dt != null) { Bind(dt); }
                 if (Request.QueryString["Currentpage"] != null)
                 {
-                    string a = Request.QueryString["Currentpage"];
-                    DropDownList1.SelectedValue = a;
+                    DropDownList1.SelectedValue = Request.QueryString["Currentpage"];
                 }
             }
         }
         protected void search_Click(object sender, EventArgs e)
         {
-            string strWhere;
-            strWhere = " where GMID=" + mu.UserID + " and Status=1 and IsHidden=0 and PayTime >'" + DateTime.Now.Date + "'";
+            string strWhere = " where GMID=" + mu.UserID + " and Status=1 and IsHidden=0 and PayTime >'" + DateTime.Now.Date + "'";
             if (Area.SelectedValue != "" && Area.SelectedValue != "0")
             {
                 strWhere = strWhere + " and AreaID=" + Area.SelectedValue;
@@ -78,28 +73,24 @@ namespace EvreTix.WebSite.User
             {
                 strWhere = strWhere + " and PayPlatID=" + payPlat.SelectedValue;
             }
-            DataTable dt = new DataTable();
-            dt = bll.SelectOrder(strWhere);
+            DataTable dt = bll.SelectOrder(strWhere);
             if (dt != null) { Bind(dt); }
         }
-        private void Bind(DataTable dd)
+        private void Bind(DataTable dt)
         {
             int curpage;
-            int sstPage;
-            if (Request.Form["DropDownList1"] != null)//Dropdonwlist绑定
+            if (Request.Form["DropDownList1"] != null)//DropDownList绑定
             {
-                sstPage = Convert.ToInt32(Request.Form["DropDownList1"]);
+                curpage = Convert.ToInt32(Request.Form["DropDownList1"]);
             }
             else
             {
-                sstPage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+                curpage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
             }
-            curpage = sstPage;
             if (curpage <= 0)
             {
                 curpage = 1;
             }
-            DataTable dt = dd;
             PagedDataSource objPds = new PagedDataSource();
             objPds.DataSource = dt.DefaultView;
             objPds.AllowPaging = true;
@@ -113,26 +104,25 @@ namespace EvreTix.WebSite.User
             gvCard.DataBind();
             Allnum.Text = dt.DefaultView.Count.ToString();
             int iCount = objPds.PageCount;
-            int jj = curpage - 1;
-            int kk = curpage + 1;
-            int ff = iCount;
+            int prevPage = curpage - 1;
+            int nextPage = curpage + 1;
             if (iCount <= curpage)
             {
-                kk = iCount;
+                nextPage = iCount;
                 Downpage.Enabled = false;
             }
             else { Downpage.Enabled = true; }
-            if (jj <= 0)
+            if (prevPage <= 0)
             {
-                jj = 1;
+                prevPage = 1;
                 Nextpage.Enabled = false;
             }
             else { Nextpage.Enabled = true; }
             string query = "&Area=" + Area.SelectedValue + "&payPlat=" + payPlat.SelectedValue + "&GameNum=" + HttpUtility.UrlEncode(GameNum.Text.Trim());//带上查询条件
             Toppage.Text = "<a href=?Currentpage=1" + query + ">首页</a>";
-            Nextpage.Text = "<a href=?Currentpage=" + jj.ToString() + query + ">上一页</a>";
-            Downpage.Text = "<a href=?Currentpage=" + kk.ToString() + query + ">下一页</a>";
-            Endpage.Text = "<a href=?Currentpage=" + ff.ToString() + query + ">尾页</a>";
+            Nextpage.Text = "<a href=?Currentpage=" + prevPage + query + ">上一页</a>";
+            Downpage.Text = "<a href=?Currentpage=" + nextPage + query + ">下一页</a>";
+            Endpage.Text = "<a href=?Currentpage=" + iCount + query + ">尾页</a>";
             Nowpage.Text = curpage.ToString();
             PageSize.Text = iCount.ToString();
             pagess.Text = objPds.PageSize.ToString();
