@@ -13,7 +13,7 @@ using EvreTix.Common;
 
 public partial class manage_playgame_updateGM : System.Web.UI.Page
 {
-	private int ID = 0;
+	private int areaID = 0;
 	protected void Page_Load(object sender, EventArgs e)
 	{
 		user.CheckIsLogin();
@@ -25,8 +25,8 @@ public partial class manage_playgame_updateGM : System.Web.UI.Page
 		}
 		if (!IsPostBack)
 		{
-			ID = Convert.ToInt32(Request.QueryString["ID"]);
-			m_Game_Area = b_Game_Area.searchGArea(ID);
+			areaID = Convert.ToInt32(Request.QueryString["ID"]);
+			m_Game_Area = b_Game_Area.searchGArea(areaID);
 			areaName.Text = m_Game_Area.AreaName;
 			serverIP.Text = m_Game_Area.ServerIP;
 			commPort.SelectedValue = m_Game_Area.CommPort;
@@ -35,8 +35,7 @@ public partial class manage_playgame_updateGM : System.Web.UI.Page
 			coinName.Text = m_Game_Area.coinName;
 			Condition.Text = m_Game_Area.Condition.ToString();
 			PointMax.SelectedValue=m_Game_Area.PointMax.ToString();
-			DataSet reWardDS = new DataSet();
-			reWardDS = function.XmlToTable(m_Game_Area.Reward);
+			DataSet reWardDS = function.XmlToTable(m_Game_Area.Reward);
 			//剑网
 			payOnline.Text = reWardDS.Tables[0].Rows[0]["payOnline"].ToString();
 			payMove.Text = reWardDS.Tables[0].Rows[0]["szx"].ToString();
