@@ -27,7 +27,6 @@ namespace EvreTix.WebSite.User
             {
                 // 初始化分区
                 B_Game_Area areaBll = new B_Game_Area();
-                DataTable dt = bll.SelectOrder(" where GMID=" + mu.UserID + " and Status=1 and IsHidden=0 and PayTime >'" + DateTime.Now.Date + "'");//查该会员所在的所有区
                 M_UserInfo info = buser.GetUserByUserID(mu.UserID);
                 int gid = info.GroupID;
 
@@ -51,7 +50,11 @@ namespace EvreTix.WebSite.User
                     GameNum.Text = Request.QueryString["GameNum"];
                     search_Click(sender, e);
                 }
-                else if (dt != null) { Bind(dt); }
+                else
+                {
+                    DataTable dt = bll.SelectOrder(" where GMID=" + mu.UserID + " and Status=1 and IsHidden=0 and PayTime >'" + DateTime.Now.Date + "'");//查该会员所在的所有区
+                    if (dt != null) { Bind(dt); }
+                }
                 if (Request.QueryString["Currentpage"] != null)
                 {
                     DropDownList1.SelectedValue = Request.QueryString["Currentpage"];
